@@ -166,7 +166,7 @@ public class Scene
     {
         name = name, ID = name.ToLower().Replace(' ', '_'), Name = name, BodyID = bodyId, action = action, locked = false,
         MaxStack = 1, Description = "A " + name.ToLower(), UnlockDescription = "Found in a chest", sprite = Art(name),
-        Defence = bodyId + 1, Speed = bodyId,
+        Defence = bodyId + 1, Attack = 2 * bodyId, Speed = bodyId,
     };
 
     OpenChest Chest(string name, float x, ItemClass item, int size)

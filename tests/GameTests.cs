@@ -162,7 +162,7 @@ public class GameTests
         Assert.False(display.statsbg.activeInHierarchy);
         display.OnChange(s.Items[3]);
         Assert.True(display.statsbg.activeInHierarchy);
-        Assert.Equal(new[] { "Blue Pants", "A blue pants", "Defence\n+2", "Attack\n+0", "Speed\n+1" }, Stats(display));
+        Assert.Equal(new[] { "Blue Pants", "A blue pants", "Defence\n+2", "Attack\n+2", "Speed\n+1" }, Stats(display));
         Assert.Equal(("Equip", 255, true), (display.buttonText.text, display.buttonText.color.a, display.button.interactable));
         Assert.Same(s.Items[3].sprite, display.sprite.sprite);
 
@@ -181,6 +181,8 @@ public class GameTests
         Assert.False(button.interactable);
         Assert.Equal("Red Shirt", s.InventoryDisplay.statstuff[0].text);
         Assert.Same(s.Items[1].sprite, s.Slots[1].itemSprite.sprite);
+        s.SelectItem.ChooseItem(s.Slots[4]);
+        Assert.True(button.interactable);
     }
 
     [Fact]
