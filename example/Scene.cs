@@ -89,9 +89,10 @@ public class Scene
         pants.Name_ = new[] { "Plain Pants", "Blue Pants" };
         pants.LegL_ = new[] { Art("plain pants left leg"), Art("blue pants left leg") };
         pants.LegR_ = new[] { Art("plain pants right leg"), Art("blue pants right leg") };
+        var worn = new[] { shirts.Body[0], shirts.Arm_[0], pants.LegL_[0], pants.LegR_[0] };
         foreach (var limbs in new[] { Constants.Limbs, Constants.PlayerLimbs })
             for (int i = 0; i < 4; i++)
-                limbs[i].sprite = new[] { shirts.Body[0], shirts.Arm_[0], pants.LegL_[0], pants.LegR_[0] }[i];
+                limbs[i].sprite = worn[i];
 
         TabSwitcher = inventory.AddComponent<TabSwitcher>();
         Tabs = new[] { Add<Image>("Body Tab", inventory.transform), Add<Image>("Legs Tab", inventory.transform) };

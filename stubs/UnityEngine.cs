@@ -140,8 +140,8 @@ namespace UnityEngine
                 b.Call("Start");
             }
             ui?.Invoke();
-            if (Input.buttonDown && Camera.main &&
-                Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
+            var camera = Camera.main;
+            if (Input.buttonDown && camera && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
                 foreach (var b in hit.transform.gameObject.components.OfType<MonoBehaviour>().Where(b => b.started && b.enabled))
                     b.Call("OnMouseDown");
             Each("Update");
