@@ -57,9 +57,9 @@ public class InventoryDisplay : MonoBehaviour
                 statstuff[3].text = "Attack" + "\n" + "+" + Input.Attack.ToString();
                 statstuff[4].text = "Speed" + "\n" + "+" + Input.Speed.ToString();
             }
-            else if (Input.action == ItemClass.actions.Equipped)
+            else
             {
-                buttonText.text = "Equipped";
+                buttonText.text = Input.action.ToString();
                 button.interactable = false;
                 buttonText.color = new Color32(255, 255, 255, 130);
 

@@ -26,11 +26,12 @@ public class TextBox : MonoBehaviour
     IEnumerator TypeSentence()
     {
         player.CanWalk = false;
-        ContinueButton.SetActive(false);
+        ContinueButton.SetActive(NotifyText.Length == 0);
         Parent.SetActive(true);
         Name.text = TextBoxName;
         TextField.text = "";
-        // Types one character per frame; Continue appears on the last one.
+        // Types one character per frame; Continue appears on the last one, or at once
+        // for an empty message.
         foreach (char letter in NotifyText.ToCharArray())
         {
             TextField.text += letter;

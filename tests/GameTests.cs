@@ -125,6 +125,10 @@ public class GameTests
         Assert.False(text.Parent.activeInHierarchy);
         Assert.Equal("", text.TextField.text);
         Assert.True(s.Player.CanWalk);
+
+        s.Chests[1].Chest.OpenMessage = "";
+        s.Click(StackChest, Chest);
+        Assert.True(text.ContinueButton.activeInHierarchy);
     }
 
     [Fact]
@@ -165,6 +169,9 @@ public class GameTests
         Assert.Equal(new[] { "Blue Pants", "A blue pants", "Defence\n+2", "Attack\n+2", "Speed\n+1" }, Stats(display));
         Assert.Equal(("Equip", 255, true), (display.buttonText.text, display.buttonText.color.a, display.button.interactable));
         Assert.Same(s.Items[3].sprite, display.sprite.sprite);
+        s.Items[4].locked = false;
+        display.OnChange(s.Items[4]);
+        Assert.Equal(("A berries", "Use", false), (display.statstuff[1].text, display.buttonText.text, display.button.interactable));
 
         display.OnChange(s.Items[1]);
         Assert.Equal(new[] { "Red Shirt", "Found in a chest", "Defence\n?", "Attack\n?", "Speed\n?" }, Stats(display));
