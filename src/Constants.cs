@@ -32,14 +32,14 @@ public class Constants : MonoBehaviour
     public void Equip()
     {
         // The shop preview and the player get the same sprites.
-        Limbs[0].sprite = us._AddLegs.Where(l => l.id == this.CurrentBodyID).First().Body;
-        Limbs[1].sprite = us._AddLegs.Where(l => l.id == this.CurrentBodyID).First().Arm;
+        Limbs[0].sprite = us._AddBody.Where(l => l.id == this.CurrentBodyID).First().Body;
+        Limbs[1].sprite = us._AddBody.Where(l => l.id == this.CurrentBodyID).First().Arm;
 
         Limbs[2].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegL;
         Limbs[3].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegR;
 
-        PlayerLimbs[0].sprite = us._AddLegs.Where(l => l.id == this.CurrentBodyID).First().Body;
-        PlayerLimbs[1].sprite = us._AddLegs.Where(l => l.id == this.CurrentBodyID).First().Arm;
+        PlayerLimbs[0].sprite = us._AddBody.Where(l => l.id == this.CurrentBodyID).First().Body;
+        PlayerLimbs[1].sprite = us._AddBody.Where(l => l.id == this.CurrentBodyID).First().Arm;
 
         PlayerLimbs[2].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegL;
         PlayerLimbs[3].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegR; ;

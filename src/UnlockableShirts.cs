@@ -11,7 +11,7 @@ public class UnlockableShirts : MonoBehaviour
 
     private int num = -1;
 
-    public List<AddBody> _AddLegs = new List<AddBody>();
+    public List<AddBody> _AddBody = new List<AddBody>();
 
     public class AddBody
     {
@@ -28,7 +28,7 @@ public class UnlockableShirts : MonoBehaviour
         {
             num++;
             // Arm_ and Body must be at least as long as id; ids run 0, 1, 2 in array order.
-            _AddLegs.Add(new AddBody() { id = num, name = id[num], Arm = Arm_[num], Body = Body[num] });
+            _AddBody.Add(new AddBody() { id = num, name = id[num], Arm = Arm_[num], Body = Body[num] });
         }
     }
 }
