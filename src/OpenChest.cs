@@ -42,7 +42,7 @@ public class OpenChest : MonoBehaviour
                 if (Chest.Item.MaxStack <= Chest.size + Chest.Item.stack)
                     Chest.Item.stack = Chest.Item.MaxStack;
                 else if (Chest.Item.MaxStack > Chest.size + Chest.Item.stack)
-                    Chest.Item.stack = Chest.Item.stack += Chest.size;
+                    Chest.Item.stack += Chest.size;
                 else
                     Debug.Log("No Size?");
             }
