@@ -42,6 +42,6 @@ public class Constants : MonoBehaviour
         PlayerLimbs[1].sprite = us._AddBody.Where(l => l.id == this.CurrentBodyID).First().Arm;
 
         PlayerLimbs[2].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegL;
-        PlayerLimbs[3].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegR; ;
+        PlayerLimbs[3].sprite = up._AddLegs.Where(l => l.id == this.CurrentLegID).First().LegR;
     }
 }
