@@ -17,10 +17,10 @@ public class InventoryDisplay : MonoBehaviour
     /// Plays the click, then shows the item's stats, or hides the panel for the item with ID
     /// "empty".
     /// </summary>
-    public void OnChange(ItemClass Input)
+    public void OnChange(ItemClass item)
     {
         Click.Play();
-        if (Input.ID == "empty")
+        if (item.ID == "empty")
         {
             statsbg.SetActive(false);
             return;
@@ -28,46 +28,46 @@ public class InventoryDisplay : MonoBehaviour
         else
         {
             statsbg.SetActive(true);
-            statstuff[0].text = Input.Name;
-            sprite.sprite = Input.sprite;
+            statstuff[0].text = item.Name;
+            sprite.sprite = item.sprite;
             // Locked takes priority over the item's action, and stats are hidden as question
             // marks.
-            if (Input.locked)
+            if (item.locked)
             {
                 buttonText.text = "Locked";
                 // Alpha 130 dims the text to show the button cannot be pressed.
                 buttonText.color = new Color32(255, 255, 255, 130);
                 button.interactable = false;
-                statstuff[1].text = Input.UnlockDescription;
+                statstuff[1].text = item.UnlockDescription;
 
                 statstuff[2].text = "Defence" + "\n" + "?";
                 statstuff[3].text = "Attack" + "\n" + "?";
                 statstuff[4].text = "Speed" + "\n" + "?";
             }
-            else if (Input.action == ItemClass.actions.Equip)
+            else if (item.action == ItemClass.actions.Equip)
             {
 
                 buttonText.text = "Equip";
                 button.interactable = true;
                 buttonText.color = new Color32(255, 255, 255, 255);
 
-                statstuff[1].text = Input.Description;
+                statstuff[1].text = item.Description;
 
-                statstuff[2].text = "Defence" + "\n" + "+" + Input.Defence.ToString();
-                statstuff[3].text = "Attack" + "\n" + "+" + Input.Attack.ToString();
-                statstuff[4].text = "Speed" + "\n" + "+" + Input.Speed.ToString();
+                statstuff[2].text = "Defence" + "\n" + "+" + item.Defence.ToString();
+                statstuff[3].text = "Attack" + "\n" + "+" + item.Attack.ToString();
+                statstuff[4].text = "Speed" + "\n" + "+" + item.Speed.ToString();
             }
             else
             {
-                buttonText.text = Input.action.ToString();
+                buttonText.text = item.action.ToString();
                 button.interactable = false;
                 buttonText.color = new Color32(255, 255, 255, 130);
 
-                statstuff[1].text = Input.Description;
+                statstuff[1].text = item.Description;
 
-                statstuff[2].text = "Defence" + "\n" + "+" + Input.Defence.ToString();
-                statstuff[3].text = "Attack" + "\n" + "+" + Input.Attack.ToString();
-                statstuff[4].text = "Speed" + "\n" + "+" + Input.Speed.ToString();
+                statstuff[2].text = "Defence" + "\n" + "+" + item.Defence.ToString();
+                statstuff[3].text = "Attack" + "\n" + "+" + item.Attack.ToString();
+                statstuff[4].text = "Speed" + "\n" + "+" + item.Speed.ToString();
             }
         }
     }
