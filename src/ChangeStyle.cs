@@ -7,13 +7,13 @@ public class ChangeStyle : MonoBehaviour
     /// <summary>
     /// Shifts the ID by the given step; the result is not range-checked before Equip reads it.
     /// </summary>
-    public void IsBody(int multiplier)
+    public void IsBody(int step)
     {
-        constants.CurrentBodyID += multiplier;
+        constants.CurrentBodyID += step;
     }
 
-    public void IsLegs(int multiplier)
+    public void IsLegs(int step)
     {
-        constants.CurrentLegID += multiplier;
+        constants.CurrentLegID += step;
     }
 }
